@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Data;
-using List_DataGridView;
 
 
 using System.Data.Odbc;
@@ -14,8 +13,6 @@ using System.Threading;
 using System.Management;
 using System.Net;
 using TianMaoTaoBao_WholePage.common;
-using CefSharp.WinForms;
-using CefSharp;
 using TianMaoTaoBao_WholePage.Model;
 using System.Web;
 using System.Collections.Generic;
@@ -30,6 +27,60 @@ namespace TianMaoTaoBao_WholePage
     #region 订单查询窗口
     public partial class ChildForm2 : Form
     {
+        /// <summary>
+        /// 父窗口传入的店铺名，空或"全部"表示所有店铺
+        /// </summary>
+        public string DpName = "";
+        // 售后查询用的时间范围，各筛选按钮按它查询本地订单
+        int bgtime;
+        int endtime;
+
+        public ChildForm2()
+        {
+            InitializeComponent();
+        }
+
+        private void ChildForm2_Load(object sender, EventArgs e)
+        {
+            // 后台线程下载订单和售后，完成后回到界面线程按当前筛选列出
+            Thread thread = new Thread(() =>
+            {
+                GetOrderInfo(0, 0);
+                GetAfterOrderInfo();
+                this.Invoke(new Action(() => QueryOrderInfo(ResultOrderStatus(), bgtime, endtime)));
+            });
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        /// <summary>
+        /// 店铺表、订单表不存在时按程序附带的建表语句创建
+        /// </summary>
+        void aaa()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            SQLiteHelper.CUDData(File.ReadAllText(Path.Combine(dir, "Schema", "Dp_Info.sql")), Helper.GetValue("Dpshop_Db"));
+            SQLiteHelper.CUDData(File.ReadAllText(Path.Combine(dir, "Schema", "Order_Info.sql")), Helper.GetValue("Order_Db"));
+        }
+
+        /// <summary>
+        /// 在 label20 显示时间范围内本店（或所有店铺）已存的订单数
+        /// </summary>
+        void Totalnum(int begin, int end)
+        {
+            string shop = DpName == "全部" ? "" : DpName;
+            DataTable dt = SQLiteHelper.QueryData("select count(*) from Order_Info where (@ShopName = '' or ShopName = @ShopName) and ChengTuanTime >= @begin and ChengTuanTime <= @end", Helper.GetValue("Order_Db"), new SQLiteParameter("@ShopName", shop), new SQLiteParameter("@begin", begin), new SQLiteParameter("@end", end));
+            label20.Text = "共" + dt.Rows[0][0] + "条订单";
+        }
+
+        /// <summary>
+        /// 把订单表显示到 dgv_goods，勾选列在最前（dpDb、index 为调用方传入，这里不用）
+        /// </summary>
+        void bingUc(DataTable table, string dpDb, int index)
+        {
+            dgv_goods.DataSource = table;
+        }
+
         static string SqlText(object value)
         {
             // Doubles every single quote so the value can sit inside a single-quoted SQL literal;
@@ -454,7 +505,7 @@ namespace TianMaoTaoBao_WholePage
                     {
                         double b = Convert.ToSingle(aa.Rows[i]["FaHuoTime"]);
 
-                        DateTime aDateTime = Convert.ToDateTime(Helper.ShiJianChuoZhuanHuan(b));
+                        DateTime aDateTime = Convert.ToDateTime(ShiJianChuoZhuanHuan(b));
 
                         DateTime bDateTime = System.DateTime.Now;
                         TimeSpan ts = aDateTime - bDateTime;
@@ -524,7 +575,7 @@ namespace TianMaoTaoBao_WholePage
                         // then compared with the current time.
                         double b = Convert.ToSingle(aa.Rows[i]["FaHuoTime"]);
 
-                        DateTime aDateTime = Convert.ToDateTime(Helper.ShiJianChuoZhuanHuan(b));
+                        DateTime aDateTime = Convert.ToDateTime(ShiJianChuoZhuanHuan(b));
 
                         DateTime bDateTime = System.DateTime.Now;
                         TimeSpan ts = aDateTime - bDateTime;

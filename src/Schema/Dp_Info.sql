@@ -1,0 +1,1 @@
+create table if not exists Dp_Info (ShopName text, ShopId text, Cookie text, LoginCode text, ShopLoginState text);
