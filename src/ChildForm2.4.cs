@@ -656,7 +656,7 @@ namespace TianMaoTaoBao_WholePage
                     }
 
                 }
-                else if (radioButton5.Checked)
+                else if (radioButton6.Checked)
                 {
                     if (DpName != "" && DpName != "全部")
                     {
