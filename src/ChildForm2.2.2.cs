@@ -429,8 +429,8 @@ namespace TianMaoTaoBao_WholePage
 
 
                 // dt3 holds the locally stored after-sales orders matching the filter. Type 2
-                // falls to the combined status set, as do type 0 and any other value. The table is
-                // built here but not used further inside this method.
+                // falls to the combined status set, as do type 0 and any other value. It is shown
+                // in the grid.
                 DataTable dt3 = new DataTable();
 
                 if (type == 1)
@@ -468,6 +468,7 @@ namespace TianMaoTaoBao_WholePage
                         dt3 = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState in (1,11,14,2,3,5) ", Helper.GetValue("Order_Db"));
                     }
                 }
+                bingUc(dt3, Helper.GetValue("Dpshop_Db"), -1);
 
             }
             catch (Exception ex)
