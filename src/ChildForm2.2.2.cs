@@ -104,11 +104,10 @@ namespace TianMaoTaoBao_WholePage
                         }
 
                         string body1 = common.HttpHelper.HttpPost88(uri1, aframe, "", cookie, "", "");
-                        // The code does not check that result or afterSalesList exist. An error
-                        // response without them (for example, an expired cookie) throws a
-                        // NullReferenceException and aborts every remaining shop.
+                        // An error response without a result (for example, an expired cookie)
+                        // adds nothing, and the loop goes on to the next shop.
                         ChildForm2.after_model jmodel = Newtonsoft.Json.JsonConvert.DeserializeObject<ChildForm2.after_model>(body1);
-                        if (jmodel.result.afterSalesList.Length != 0)
+                        if (jmodel.result != null && jmodel.result.afterSalesList.Length != 0)
                         {
                             for (int j = 0; j < jmodel.result.afterSalesList.Length; j++)
                             {
@@ -216,7 +215,7 @@ namespace TianMaoTaoBao_WholePage
                                     // Notes equal to "--" are treated as placeholders and dropped.
                                     // The rest are joined with ';', and the trailing ';' is
                                     // removed. If there are no notes, PddRemake is "".
-                                    if (jmodel4.result.Length != 0)
+                                    if (jmodel4.result != null && jmodel4.result.Length != 0)
                                     {
                                         for (int a = 0; a < jmodel4.result.Length; a++)
                                         {
@@ -299,9 +298,8 @@ namespace TianMaoTaoBao_WholePage
                         else
                         {
                             // The order's shop is unknown, so every shop's cookie is tried in
-                            // turn. The order is saved once per shop whose detail call returns a
-                            // result, with ShopName left as "" because dpName is empty here. The
-                            // same order can be written more than once in one pass.
+                            // turn. The order is saved under the name of the shop whose detail
+                            // call returns a result.
                             dtShop = SQLiteHelper.QueryData("select * from Dp_Info  ", Helper.GetValue("Dpshop_Db"));
                             if (dtShop.Rows.Count > 0)
                             {
@@ -319,7 +317,7 @@ namespace TianMaoTaoBao_WholePage
                                         model.OrderNo = detail.result.order_sn;
                                         model.GoodsName = detail.result.goods_name;
                                         model.GoodsID = detail.result.goods_id.ToString();
-                                        model.ShopName = dpName;
+                                        model.ShopName = dtShop.Rows[k]["ShopName"].ToString();
                                         model.Spec1 = detail.result.spec;
                                         model.Number = detail.result.goods_number.ToString();
 
@@ -354,7 +352,7 @@ namespace TianMaoTaoBao_WholePage
                                         string body4 = common.HttpHelper.HttpPost88(uri4, frame4, "", cookie2, referer2, "");
                                         ChildForm2.Remake_Model jmodel4 = Newtonsoft.Json.JsonConvert.DeserializeObject<ChildForm2.Remake_Model>(body4);
                                         string text1 = "";
-                                        if (jmodel4.result.Length != 0)
+                                        if (jmodel4.result != null && jmodel4.result.Length != 0)
                                         {
                                             for (int a = 0; a < jmodel4.result.Length; a++)
                                             {

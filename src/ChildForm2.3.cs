@@ -14,7 +14,7 @@ namespace TianMaoTaoBao_WholePage
         /// <summary>
         /// Pulls the first page of recent orders for each stored shop, fetches each order's
         /// details, notes and after-sales number, and inserts or updates Order_Info. It then
-        /// selects the local rows that match the chosen status filter. Per-shop progress goes to
+        /// shows the local rows that match the chosen status filter. Per-shop progress goes to
         /// the log through Invoke, so the log is written on the form's UI thread.
         /// </summary>
         void BindPage(int type, int shouhoutype)
@@ -69,10 +69,17 @@ namespace TianMaoTaoBao_WholePage
                     // shops is added once per shop.
                     string result = HttpHelper.HttpPost88(url, param, "", headCookie, Referer_url, "");
                     BaseTools.wait(1);
-                    // A response that does not report success marks the shop's login as invalid,
-                    // with ShopLoginState set to 0.
-                    var olist = JsonConvert.DeserializeObject<OrderList_Model>(result);//解析进来订单号
-                    if (olist.success)
+                    // A response that does not report success, or is empty or not JSON, marks
+                    // the shop's login as invalid, with ShopLoginState set to 0.
+                    OrderList_Model olist = null;
+                    try
+                    {
+                        olist = JsonConvert.DeserializeObject<OrderList_Model>(result);//解析进来订单号
+                    }
+                    catch (JsonException)
+                    {
+                    }
+                    if (olist != null && olist.success)
                     {
                         if (olist.result.pageItems.Length > 0)
                         {
@@ -187,7 +194,7 @@ namespace TianMaoTaoBao_WholePage
                                     // Notes equal to "--" are dropped and the rest are joined with
                                     // ";". For example, "a", "--", "b" becomes "a;b", and the
                                     // trailing separator is cut once.
-                                    if (Remake.result.Length > 0)
+                                    if (Remake.result != null && Remake.result.Length > 0)
                                     {
                                         for (int k = 0; k < Remake.result.Length; k++)
                                         {
@@ -314,7 +321,7 @@ namespace TianMaoTaoBao_WholePage
                                         string Remakeresult = HttpHelper.HttpPost88(orderremak_url, orderremak_param, "", cookie4, Referer_url, "");
                                         Remake_Model Remake = JsonConvert.DeserializeObject<Remake_Model>(Remakeresult);
                                         string note = "";
-                                        if (Remake.result.Length > 0)
+                                        if (Remake.result != null && Remake.result.Length > 0)
                                         {
                                             for (int l = 0; l < Remake.result.Length; l++)
                                             {
@@ -434,16 +441,16 @@ namespace TianMaoTaoBao_WholePage
                                 for (int k = 0; k < orderdt.Rows.Count; k++)
                                 {
                                     // Yuliu5 holds the pre-sale time as epoch seconds in text,
-                                    // converted through Convert.ToSingle before turning it into a
+                                    // converted through Convert.ToDouble before turning it into a
                                     // local date.
-                                    double tt = Convert.ToSingle(orderdt.Rows[k]["Yuliu5"]);
+                                    double tt = Convert.ToDouble(orderdt.Rows[k]["Yuliu5"]);
                                     DateTime bg = Convert.ToDateTime(TianMaoTaoBao_WholePage.common.Helper.ShiJianChuoZhuanHuan(tt));
                                     DateTime ed = DateTime.Now;
                                     TimeSpan veas = bg - ed;
-                                    // TimeSpan.Hours is only the hour component, 0 to 23. A
-                                    // pre-sale time 1 day 2 hours ahead is kept, while one 1 day 5
-                                    // hours ahead or 20 hours ahead is not.
-                                    if (veas.Hours < 3 && veas.Days > 0)
+                                    // TimeSpan.Hours is only the hour component, so the day part is
+                                    // tested too. A pre-sale time 2 hours ahead is kept, while one
+                                    // 1 day 2 hours ahead or 20 hours ahead is not.
+                                    if (veas.Hours < 3 && veas.Hours > -1 && veas.Days == 0)
                                     {
                                         neworderno += "'" + EscapeSql(orderdt.Rows[k]["OrderNo"]) + "',";
                                     }
@@ -467,7 +474,7 @@ namespace TianMaoTaoBao_WholePage
                                 string neworderno = "";
                                 for (int k = 0; k < orderdt.Rows.Count; k++)
                                 {
-                                    double tt = Convert.ToSingle(orderdt.Rows[k]["Yuliu5"]);
+                                    double tt = Convert.ToDouble(orderdt.Rows[k]["Yuliu5"]);
                                     DateTime bg = Convert.ToDateTime(TianMaoTaoBao_WholePage.common.Helper.ShiJianChuoZhuanHuan(tt));
                                     DateTime ed = DateTime.Now;
                                     // TimeSpan.Days truncates toward zero, so only pre-sale times
@@ -549,6 +556,7 @@ namespace TianMaoTaoBao_WholePage
                     }
                 }
                 #endregion
+                bingUc(orderdt, TianMaoTaoBao_WholePage.common.Helper.GetValue("Dpshop_Db"), -1);
             }
 
         }
@@ -709,6 +717,10 @@ namespace TianMaoTaoBao_WholePage
             else if (radioButton25.Checked)
             {
                 k = 7;
+            }
+            else if (radioButton26.Checked)
+            {
+                k = 11;
             }
             return k;
         }

@@ -270,7 +270,7 @@ namespace TianMaoTaoBao_WholePage
                                    
                                     Remake_Model RootObject_remake = JsonConvert.DeserializeObject<Remake_Model>(remarkresultData);
                                     string bbccd = "";
-                                    if (RootObject_remake.result.Length != 0)
+                                    if (RootObject_remake.result != null && RootObject_remake.result.Length != 0)
                                     {
 
                                         for (int rr = 0; rr < RootObject_remake.result.Length; rr++)
@@ -503,15 +503,14 @@ namespace TianMaoTaoBao_WholePage
                     aa = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='2' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                     for (int i = 0; i < aa.Rows.Count; i++)
                     {
-                        double b = Convert.ToSingle(aa.Rows[i]["FaHuoTime"]);
+                        double b = Convert.ToDouble(aa.Rows[i]["FaHuoTime"]);
 
                         DateTime aDateTime = Convert.ToDateTime(ShiJianChuoZhuanHuan(b));
 
                         DateTime bDateTime = System.DateTime.Now;
                         TimeSpan ts = aDateTime - bDateTime;
-                        // An order counts as overdue when the whole-day part of the remaining time
-                        // is negative or its hour part is 0 or less. This also takes in cases like
-                        // 1 day 0h 20m left, because only the hour component is tested.
+                        // An order counts as overdue when its deadline has passed or less than one
+                        // hour is left.
                         if (ts.Days < 0)
                         {
                             bb = bb + "'" + SqlText(aa.Rows[i]["OrderNo"]) + "',";
@@ -519,8 +518,8 @@ namespace TianMaoTaoBao_WholePage
                         else
                         {
                             // TimeSpan.Hours is the hour component, from -23 to 23, not the total
-                            // hours. A lead of 1 day 5h therefore gives 5 here.
-                            if (!(ts.Hours > 0))
+                            // hours, so the day part must be 0 too: 2 days 0h 10m left is not overdue.
+                            if (!(ts.Hours > 0) && ts.Days == 0)
                             {
                                 bb = bb + "'" + SqlText(aa.Rows[i]["OrderNo"]) + "',";
                             }
@@ -573,7 +572,7 @@ namespace TianMaoTaoBao_WholePage
                     {
                         // FaHuoTime is read back as a number and turned into a local date. It is
                         // then compared with the current time.
-                        double b = Convert.ToSingle(aa.Rows[i]["FaHuoTime"]);
+                        double b = Convert.ToDouble(aa.Rows[i]["FaHuoTime"]);
 
                         DateTime aDateTime = Convert.ToDateTime(ShiJianChuoZhuanHuan(b));
 

@@ -50,13 +50,11 @@ namespace TianMaoTaoBao_WholePage
                         int edtime = GetTimeStamp(Convert.ToDateTime(dateTimePicker2.Text));
                         int PageNumber = 0;
 
-                        // This loop ends only on an empty page or an expired-session reply. Either
-                        // one moves on to the next shop.
+                        // This loop ends on an empty page, an expired-session reply or any other
+                        // reply without success. Each one moves on to the next shop.
                         while (true)
                         {
-                            // The page number is raised before the request. Because of this, a
-                            // page that fails with success false is skipped on continue, not
-                            // fetched again.
+                            // The page number is raised before the request.
                             PageNumber++;
                             string hurl5 = "https://mms.pinduoduo.com/mars/shop/recentOrderList";
                             string post5 = "{\"orderType\":" + orderType + ",\"afterSaleType\":" + afterSaleType
@@ -78,7 +76,7 @@ namespace TianMaoTaoBao_WholePage
 
                             if (r3.success == false)
                             {
-                                continue;
+                                break;
                             }
 
                             if (r3.result.pageItems.Length == 0)
@@ -159,7 +157,7 @@ namespace TianMaoTaoBao_WholePage
 
                                 // Notes equal to "--" are left out and the rest are joined with
                                 // ";". For example, "a", "--", "b" gives "a;b".
-                                if (Remk.result.Length != 0)
+                                if (Remk.result != null && Remk.result.Length != 0)
                                 {
                                     for (int m = 0; m < Remk.result.Length; m++)
                                     {

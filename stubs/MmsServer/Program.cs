@@ -4,6 +4,7 @@
 // 用法：mono MmsServer.exe http://127.0.0.1:8765/ sample.json
 // 数据文件：{"shops":[{"mallId":…,"cookie":…,"orders":[{订单字段…,"notes":[…],
 //            "afterSales":{"id":…,"status":…,"created":…,"speedRefund":true}}]}]}
+// 订单的 "notes" 为 null 时，备注接口对这个订单应答失败、不带 result。
 // 时间字段（pay_time、promise_shipping_time、created）绝对值小于 1000000000 时表示相对当前时刻的秒数（负数为之前）。
 using System;
 using System.IO;
@@ -67,6 +68,10 @@ namespace MmsServer
                     return order == null ? Reply(false, "订单不存在", null) : Reply(true, null, Item(order));
                 case "/mars/shop/getNoteList":
                     JToken notes = order == null ? new JArray() : order["notes"] ?? new JArray();
+                    if (notes.Type == JTokenType.Null)
+                    {
+                        return Reply(false, "备注查询失败", null);
+                    }
                     return Reply(true, null, new JArray(notes.Select(n => new JObject(new JProperty("note", n)))));
                 case "/mercury/afterSales/list":
                     if ((long)request["mallId"] != (long)shop["mallId"])

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using TianMaoTaoBao_WholePage.common;
 using TianMaoTaoBao_WholePage.Model;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace TianMaoTaoBao_WholePage.Tests
@@ -13,7 +14,10 @@ namespace TianMaoTaoBao_WholePage.Tests
         [Fact]
         public void OpeningDownloadsEveryShopsOrdersAndListsThem()
         {
-            Window.Reset(Window.Shop(100, "c100",
+            // 最新的 A-3 先下载，它的备注接口应答失败
+            JObject noNotes = Window.Order("A-3", new { pay_time = Window.Stamp(DateTime.Now.AddHours(-1)) });
+            noNotes["notes"] = JValue.CreateNull();
+            Window.Reset(Window.Shop(100, "c100", noNotes,
                 Window.Order("A-1", new { goods_price = 1990, goods_number = 3, buyer_mobile = "13912345678", notes = new[] { "--", "送到门口", "易碎" } }),
                 Window.Order("A-2", new { afterSales = new { id = 7001, status = 2, created = Window.Stamp(DateTime.Now.AddDays(-1)), speedRefund = false } })));
             Window.AddShop("过期店铺", 200, "expired");
@@ -21,9 +25,10 @@ namespace TianMaoTaoBao_WholePage.Tests
 
             using (ChildForm2 form = Window.Open(""))
             {
-                Assert.Equal(new[] { "A-1" }, Window.Listed(form));
-                Assert.Equal("共2条订单", Window.Find<Label>(form, "label20").Text);
+                Assert.Equal(new[] { "A-1", "A-3" }, Window.Listed(form));
+                Assert.Equal("共3条订单", Window.Find<Label>(form, "label20").Text);
             }
+            Assert.Equal("", Window.Stored("A-3")["PddRemake"]);
             DataRow first = Window.Stored("A-1");
             Assert.Equal(new object[] { "好店铺", "59.7", "13912345678", "送到门口;易碎", "0", "" },
                 new[] { "ShopName", "Price", "ReceiverPhone", "PddRemake", "AfterSaleState", "AfterSaleNumber" }.Select(c => first[c]));

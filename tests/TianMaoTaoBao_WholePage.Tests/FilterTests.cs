@@ -17,7 +17,7 @@ namespace TianMaoTaoBao_WholePage.Tests
         {
             Helper.Ins_Order_Info(new OrderModel
             {
-                OrderNo = orderNo, GoodsID = goodsId, ShopName = shop, OrderState = "2", PddRemake = remark, AfterSaleState = afterSaleState,
+                OrderNo = orderNo, GoodsID = goodsId, ShopName = shop, OrderState = "2", PddRemake = remark, AfterSaleState = afterSaleState, PurchasingState = "0",
                 ChengTuanTime = Window.Stamp(DateTime.Now.AddDays(-daysAgo)).ToString(), FaHuoTime = faHuoTime
             });
         }
@@ -47,9 +47,9 @@ namespace TianMaoTaoBao_WholePage.Tests
             Store("F-4", "3", afterSaleState: "2");
             Store("F-5", "4", remark: "范围外", afterSaleState: "3", daysAgo: 40);
 
-            using (ChildForm2 form = Window.Open(""))
+            using (ChildForm2 form = Window.Open("", "radioButton26"))
             {
-                Assert.Equal(new[] { "F-1", "F-2", "F-3" }, Window.Listed(form));
+                Assert.Equal(new[] { "F-1", "F-2", "F-3", "F-4" }, Window.Listed(form));
                 Assert.Equal(new[] { "F-1", "F-3", "F-4" }, Click(form, "radioButton5"));
                 Assert.Equal(new[] { "F-2" }, Click(form, "radioButton6"));
                 Assert.Equal(new[] { "F-2", "F-3" }, Click(form, "radioButton4"));
@@ -65,6 +65,7 @@ namespace TianMaoTaoBao_WholePage.Tests
             Store("D-1", "1", faHuoTime: Deadline(TimeSpan.FromMinutes(150)));
             Store("D-2", "2", faHuoTime: Deadline(TimeSpan.FromMinutes(270)));
             Store("D-3", "3", faHuoTime: Deadline(TimeSpan.FromDays(-2)));
+            Store("D-4", "4", faHuoTime: Deadline(TimeSpan.FromMinutes(2 * 24 * 60 + 10)));
 
             using (ChildForm2 form = Window.Open(""))
             {

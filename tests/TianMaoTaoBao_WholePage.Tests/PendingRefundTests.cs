@@ -35,6 +35,7 @@ namespace TianMaoTaoBao_WholePage.Tests
                     Window.Order("R-3", new { pay_time = longAgo, afterSales = Case(9003, 1, false) }),
                     Window.Order("R-4", new { pay_time = longAgo, afterSales = Case(9004, 24 * 40, true) })),
                 Window.Shop(200, "c200"));
+            Window.AddShop("过期店铺", 300, "expired");
             Window.AddShop("店铺A", 100, "c100");
             Window.AddShop("店铺B", 200, "c200");
 
@@ -43,7 +44,7 @@ namespace TianMaoTaoBao_WholePage.Tests
                 Assert.Equal(new[] { "R-1", "R-2" }, Click13(form));
             }
             Assert.Equal(new object[] { "店铺A", "SKU-1", "尽快", "1", "1", "9001" }, Columns("R-1", "ShopName", "GoodsNo", "PddRemake", "OrderState", "AfterSaleState", "AfterSaleNumber"));
-            Assert.Equal(new object[] { "13700000002", "退款", "2", "1", "9002" }, Columns("R-2", "ReceiverPhone", "PddRemake", "OrderState", "AfterSaleState", "AfterSaleNumber"));
+            Assert.Equal(new object[] { "店铺A", "13700000002", "退款", "2", "1", "9002" }, Columns("R-2", "ShopName", "ReceiverPhone", "PddRemake", "OrderState", "AfterSaleState", "AfterSaleNumber"));
             Assert.Null(Window.Stored("R-3"));
             Assert.Null(Window.Stored("R-4"));
         }

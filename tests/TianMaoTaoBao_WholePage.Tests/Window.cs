@@ -80,12 +80,13 @@ namespace TianMaoTaoBao_WholePage.Tests
         }
 
         /// <summary>
-        /// 像父窗口那样打开订单窗口，等后台下载结束、订单表显示出来
+        /// 像父窗口那样打开订单窗口（可先选中一个状态按钮），等后台下载结束、订单表显示出来
         /// </summary>
-        public static ChildForm2 Open(string dpName)
+        public static ChildForm2 Open(string dpName, string radioButton = "radioButton1")
         {
             ChildForm2 form = new ChildForm2();
             form.DpName = dpName;
+            Find<RadioButton>(form, radioButton).Checked = true;
             form.Show();
             Until(() => Grid(form).DataSource != null);
             return form;
