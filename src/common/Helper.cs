@@ -28,11 +28,11 @@ namespace TianMaoTaoBao_WholePage.common
         }
 
         /// <summary>
-        /// 按订单号更新订单的每一列，没有填的字段存空字符串
+        /// 按订单号更新订单中填了的列，没有填（null）的列保留原值
         /// </summary>
         public static int Up_Order_Info(OrderModel model)
         {
-            PropertyInfo[] props = typeof(OrderModel).GetProperties();
+            PropertyInfo[] props = typeof(OrderModel).GetProperties().Where(p => p.GetValue(model) != null).ToArray();
             string sql = "update Order_Info set " + string.Join(",", props.Select(p => p.Name + "=@" + p.Name)) + " where OrderNo=@OrderNo";
             return SQLiteHelper.CUDData(sql, GetValue("Order_Db"), OrderParameters(model, props));
         }

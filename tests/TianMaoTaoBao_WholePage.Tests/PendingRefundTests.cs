@@ -63,6 +63,9 @@ namespace TianMaoTaoBao_WholePage.Tests
                 SQLiteHelper.CUDData("update Order_Info set BuyOrderNo = @no, PurchasingAccount = @account where OrderNo = 'P-1'", "Order.sqlite", new SQLiteParameter("@no", "B1"), new SQLiteParameter("@account", "采购号"));
                 SQLiteHelper.CUDData("update Order_Info set BuyOrderNo = @no where OrderNo = 'P-2'", "Order.sqlite", new SQLiteParameter("@no", "B2"));
                 Assert.Equal(new[] { "P-1", "P-2", "P-3" }, Click13(form));
+                // 拉取售后没有清掉下载时存的发货时限
+                Window.Find<RadioButton>(form, "radioButton3").PerformClick();
+                Assert.Equal(new[] { "P-3" }, Window.Listed(form));
             }
             Assert.Equal(new object[] { "4", "1" }, Columns("P-1", "OrderState", "PurchasingState"));
             Assert.Equal(new object[] { "1", "0" }, Columns("P-2", "OrderState", "PurchasingState"));
