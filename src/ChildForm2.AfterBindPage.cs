@@ -103,7 +103,7 @@ namespace TianMaoTaoBao_WholePage
                             aframe = "{\"mallId\":" + id + ",\"beginTime\":" + start + ",\"endTime\":" + end + ",\"pageSize\":100,\"offset\":0,\"orderByClause\":\"recreated_at\",\"orderAsc\":0,\"speedRefundFlag\":false,\"disputeRefundFlag\":false}";
                         }
 
-                        string body1 = common.HttpHelper.HttpPost88(uri1, aframe, "", cookie, "", "");
+                        string body1 = common.HttpHelper.HttpPost(uri1, aframe, "", cookie, "", "");
                         // An error response without a result (for example, an expired cookie)
                         // adds nothing, and the loop goes on to the next shop.
                         ChildForm2.after_model jmodel = Newtonsoft.Json.JsonConvert.DeserializeObject<ChildForm2.after_model>(body1);
@@ -156,9 +156,7 @@ namespace TianMaoTaoBao_WholePage
                                 string uri = "https://mms.pinduoduo.com/mars/shop/orderDetail";
                                 string aframe2 = "{\"orderSn\":\"" + orderSn + "\",\"source\":\"MMS\"}";
                                 string referer = "";
-                                // The detail call uses HttpPost89, while the list and notes calls
-                                // use HttpPost88. Which one applies is kept per endpoint.
-                                string body = common.HttpHelper.HttpPost89(uri, aframe2, "", cookie2, referer, "");
+                                string body = common.HttpHelper.HttpPost(uri, aframe2, "", cookie2, referer, "");
                                 ChildForm2.OrderDealt_model detail = Newtonsoft.Json.JsonConvert.DeserializeObject<ChildForm2.OrderDealt_model>(body);
                                 // A null result, for example when this shop's cookie cannot see
                                 // the order, skips the order silently.
@@ -209,7 +207,7 @@ namespace TianMaoTaoBao_WholePage
                                     string uri4 = "https://mms.pinduoduo.com/mars/shop/getNoteList";
                                     string frame4 = "{\"orderSn\":\"" + detail.result.order_sn + "\"}";
                                     string referer2 = "https://mms.pinduoduo.com/orders/list";
-                                    string body4 = common.HttpHelper.HttpPost88(uri4, frame4, "", cookie2, referer2, "");
+                                    string body4 = common.HttpHelper.HttpPost(uri4, frame4, "", cookie2, referer2, "");
                                     ChildForm2.Remake_Model jmodel4 = Newtonsoft.Json.JsonConvert.DeserializeObject<ChildForm2.Remake_Model>(body4);
                                     string text1 = "";
                                     // Notes equal to "--" are treated as placeholders and dropped.
@@ -309,7 +307,7 @@ namespace TianMaoTaoBao_WholePage
                                     string uri = "https://mms.pinduoduo.com/mars/shop/orderDetail";
                                     string aframe2 = "{\"orderSn\":\"" + orderSn + "\",\"source\":\"MMS\"}";
                                     string referer = "";
-                                    string body = common.HttpHelper.HttpPost89(uri, aframe2, "", cookie2, referer, "");
+                                    string body = common.HttpHelper.HttpPost(uri, aframe2, "", cookie2, referer, "");
                                     ChildForm2.OrderDealt_model detail = Newtonsoft.Json.JsonConvert.DeserializeObject<ChildForm2.OrderDealt_model>(body);
                                     if (detail.result != null)
                                     {
@@ -349,7 +347,7 @@ namespace TianMaoTaoBao_WholePage
                                         string uri4 = "https://mms.pinduoduo.com/mars/shop/getNoteList";
                                         string frame4 = "{\"orderSn\":\"" + detail.result.order_sn + "\"}";
                                         string referer2 = "https://mms.pinduoduo.com/orders/list";
-                                        string body4 = common.HttpHelper.HttpPost88(uri4, frame4, "", cookie2, referer2, "");
+                                        string body4 = common.HttpHelper.HttpPost(uri4, frame4, "", cookie2, referer2, "");
                                         ChildForm2.Remake_Model jmodel4 = Newtonsoft.Json.JsonConvert.DeserializeObject<ChildForm2.Remake_Model>(body4);
                                         string text1 = "";
                                         if (jmodel4.result != null && jmodel4.result.Length != 0)
@@ -466,7 +464,7 @@ namespace TianMaoTaoBao_WholePage
                         dt3 = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState in (1,11,14,2,3,5) ", Helper.GetValue("Order_Db"));
                     }
                 }
-                bingUc(dt3, Helper.GetValue("Dpshop_Db"), -1);
+                BindGrid(dt3, Helper.GetValue("Dpshop_Db"), -1);
 
             }
             catch (Exception ex)

@@ -19,7 +19,7 @@ namespace TianMaoTaoBao_WholePage
         /// </summary>
         void BindPage(int type, int shouhoutype)
         {
-            aaa();
+            CreateTables();
             // Index 3 of the time selection resets the window to the last 30 days. The next check
             // widens it to 90 days when radioButton14 is also checked, so the order of these two
             // blocks matters.
@@ -67,7 +67,7 @@ namespace TianMaoTaoBao_WholePage
                     string headCookie = dt.Rows[i]["Cookie"].ToString();
                     // The request uses this shop row's own cookie. An order number seen in several
                     // shops is added once per shop.
-                    string result = HttpHelper.HttpPost88(url, param, "", headCookie, Referer_url, "");
+                    string result = HttpHelper.HttpPost(url, param, "", headCookie, Referer_url, "");
                     BaseTools.wait(1);
                     // A response that does not report success, or is empty or not JSON, marks
                     // the shop's login as invalid, with ShopLoginState set to 0.
@@ -148,7 +148,7 @@ namespace TianMaoTaoBao_WholePage
                                 string OrderDealt_url = "https://mms.pinduoduo.com/mars/shop/orderDetail";
                                 string OrderDealt_param = "{\"orderSn\":\"" + ONo + "\",\"source\":\"MMS\"}";
                                 string Orderurl = "";
-                                string OrderDealt_result = HttpHelper.HttpPost89(OrderDealt_url, OrderDealt_param, "", cookie4, Orderurl, "");
+                                string OrderDealt_result = HttpHelper.HttpPost(OrderDealt_url, OrderDealt_param, "", cookie4, Orderurl, "");
                                 BaseTools.wait(1);
                                 OrderDealt_model OrderDealt_model = JsonConvert.DeserializeObject<OrderDealt_model>(OrderDealt_result);
                                 // A null result means this cookie could not see the order, and
@@ -187,7 +187,7 @@ namespace TianMaoTaoBao_WholePage
                                     string orderremak_url = "https://mms.pinduoduo.com/mars/shop/getNoteList";
                                     string orderremak_param = "{\"orderSn\":\"" + OrderDealt_model.result.order_sn + "\"}";
                                     string Referer_url = "https://mms.pinduoduo.com/orders/list";
-                                    string Remakeresult = HttpHelper.HttpPost88(orderremak_url, orderremak_param, "", cookie4, Referer_url, "");
+                                    string Remakeresult = HttpHelper.HttpPost(orderremak_url, orderremak_param, "", cookie4, Referer_url, "");
                                     Remake_Model Remake = JsonConvert.DeserializeObject<Remake_Model>(Remakeresult);
 
                                     string note = "";
@@ -277,7 +277,7 @@ namespace TianMaoTaoBao_WholePage
                                     string OrderDealt_url = "https://mms.pinduoduo.com/mars/shop/orderDetail";
                                     string OrderDealt_param = "{\"orderSn\":\"" + ONo + "\",\"source\":\"MMS\"}";
                                     string Orderurl = "";
-                                    string OrderDealt_result = HttpHelper.HttpPost89(OrderDealt_url, OrderDealt_param, "", cookie4, Orderurl, "");
+                                    string OrderDealt_result = HttpHelper.HttpPost(OrderDealt_url, OrderDealt_param, "", cookie4, Orderurl, "");
                                     BaseTools.wait(1);
                                     OrderDealt_model OrderDealt_model = JsonConvert.DeserializeObject<OrderDealt_model>(OrderDealt_result);
                                     if (OrderDealt_model.result != null)
@@ -318,7 +318,7 @@ namespace TianMaoTaoBao_WholePage
                                         string orderremak_url = "https://mms.pinduoduo.com/mars/shop/getNoteList";
                                         string orderremak_param = "{\"orderSn\":\"" + OrderDealt_model.result.order_sn + "\"}";
                                         string Referer_url = "https://mms.pinduoduo.com/orders/list";
-                                        string Remakeresult = HttpHelper.HttpPost88(orderremak_url, orderremak_param, "", cookie4, Referer_url, "");
+                                        string Remakeresult = HttpHelper.HttpPost(orderremak_url, orderremak_param, "", cookie4, Referer_url, "");
                                         Remake_Model Remake = JsonConvert.DeserializeObject<Remake_Model>(Remakeresult);
                                         string note = "";
                                         if (Remake.result != null && Remake.result.Length > 0)
@@ -556,7 +556,7 @@ namespace TianMaoTaoBao_WholePage
                     }
                 }
                 #endregion
-                bingUc(orderdt, TianMaoTaoBao_WholePage.common.Helper.GetValue("Dpshop_Db"), -1);
+                BindGrid(orderdt, TianMaoTaoBao_WholePage.common.Helper.GetValue("Dpshop_Db"), -1);
             }
 
         }
@@ -588,7 +588,7 @@ namespace TianMaoTaoBao_WholePage
                 // Only the first 10 records are asked for, newest recreated_at first because
                 // orderAsc is 0.
                 string Aftersales_param = "{\"mallId\":" + mailid + ",\"beginTime\":" + begin + ",\"endTime\":" + endtime + ",\"pageSize\":10,\"offset\":0,\"orderByClause\":\"recreated_at\",\"orderAsc\":0,\"speedRefundFlag\":false,\"disputeRefundFlag\":false,\"statusList\":[\"1\",\"11\",\"14\"],\"orderSn\":\"" + order_sn + "\"}";
-                string Aftersales_result = HttpHelper.HttpPost89(Aftersales_url, Aftersales_param, "", cookie, "", "");
+                string Aftersales_result = HttpHelper.HttpPost(Aftersales_url, Aftersales_param, "", cookie, "", "");
                 Reture_model rmodel = JsonConvert.DeserializeObject<Reture_model>(Aftersales_result);
                 if (rmodel.success)
                 {

@@ -22,7 +22,7 @@ namespace TianMaoTaoBao_WholePage
         {
             try
             {
-                aaa();
+                CreateTables();
                 DataTable DpTable = new DataTable();
                 // An empty name or the "全部" entry means every row of Dp_Info. Otherwise single
                 // quotes are doubled so the name stays inside the SQL literal.
@@ -62,7 +62,7 @@ namespace TianMaoTaoBao_WholePage
                                 + ",\"pageSize\":50,\"source\":\"MMS\",\"crawlerInfo\":\"CRAWLER_INFO_PLACEHOLDER\"}";
                             string ref5 = "https://mms.pinduoduo.com/orders/list";
                             string cookies = reqcookies;
-                            string resrult = HttpHelper.HttpPost88(hurl5, post5, "", cookies, ref5, "");
+                            string resrult = HttpHelper.HttpPost(hurl5, post5, "", cookies, ref5, "");
 
                             BaseTools.wait(1);
                             OrderList_Model r3 = Newtonsoft.Json.JsonConvert.DeserializeObject<OrderList_Model>(resrult);
@@ -126,7 +126,7 @@ namespace TianMaoTaoBao_WholePage
                                 string hurl = "https://mms.pinduoduo.com/mars/shop/orderDetail";
                                 string post = "{\"orderSn\":\"" + r3.result.pageItems[l].order_sn + "\",\"source\":\"MMS\"}";
                                 string cookies5 = reqcookies;
-                                string resrult8 = HttpHelper.HttpPost89(hurl, post, "", cookies5, "", "");
+                                string resrult8 = HttpHelper.HttpPost(hurl, post, "", cookies5, "", "");
 
                                 BaseTools.wait(1);
                                 OrderDealt_model r = Newtonsoft.Json.JsonConvert.DeserializeObject<OrderDealt_model>(resrult8);
@@ -151,7 +151,7 @@ namespace TianMaoTaoBao_WholePage
                                 string Remkuri = "https://mms.pinduoduo.com/mars/shop/getNoteList";
                                 string Remkpost = "{\"orderSn\":\"" + r3.result.pageItems[l].order_sn + "\"}";
                                 string Remkref = "https://mms.pinduoduo.com/orders/list";
-                                string Remkresrult = HttpHelper.HttpPost88(Remkuri, Remkpost, "", cookies5, Remkref, "");
+                                string Remkresrult = HttpHelper.HttpPost(Remkuri, Remkpost, "", cookies5, Remkref, "");
                                 Remake_Model Remk = Newtonsoft.Json.JsonConvert.DeserializeObject<Remake_Model>(Remkresrult);
                                 string result = "";
 
@@ -220,7 +220,7 @@ namespace TianMaoTaoBao_WholePage
         }
         /// <summary>
         /// For each stored shop, fetches after-sales records in the picker range and passes their
-        /// state and id to Up_Order_Info2, matched by order number.
+        /// state and id to Up_Order_AfterSale, matched by order number.
         /// </summary>
         private void GetAfterOrderInfo()
         {
@@ -248,7 +248,7 @@ namespace TianMaoTaoBao_WholePage
                         // records are read per shop. They are ordered by recreated_at, descending.
                         string post = "{\"mallId\":" + mallid + ",\"beginTime\":" + bgtime + ",\"endTime\":" + endtime + ",\"pageSize\":50,\"offset\":0,\"orderByClause\":\"recreated_at\",\"orderAsc\":0,\"speedRefundFlag\":false,\"disputeRefundFlag\":false}";
                         string cookies = reqcookies;
-                        string resrult = HttpHelper.HttpPost88(hurl, post, "", cookies, "", "");
+                        string resrult = HttpHelper.HttpPost(hurl, post, "", cookies, "", "");
 
                         after_model r = JsonConvert.DeserializeObject<after_model>(resrult);
                         // A reply with no result, for example when the cookie is no longer
@@ -268,7 +268,7 @@ namespace TianMaoTaoBao_WholePage
                                     Model1.AfterSaleNumber = r.result.afterSalesList[l].id.ToString();
                                     Model1.Yuliu5 = "";
 
-                                    int t = Helper.Up_Order_Info2(Model1);
+                                    int t = Helper.Up_Order_AfterSale(Model1);
                                 }
                             }
 

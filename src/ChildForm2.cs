@@ -56,7 +56,7 @@ namespace TianMaoTaoBao_WholePage
         /// <summary>
         /// 店铺表、订单表不存在时按程序附带的建表语句创建
         /// </summary>
-        void aaa()
+        void CreateTables()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             SQLiteHelper.CUDData(File.ReadAllText(Path.Combine(dir, "Schema", "Dp_Info.sql")), Helper.GetValue("Dpshop_Db"));
@@ -76,7 +76,7 @@ namespace TianMaoTaoBao_WholePage
         /// <summary>
         /// 把订单表显示到 dgv_goods，勾选列在最前（dpDb、index 为调用方传入，这里不用）
         /// </summary>
-        void bingUc(DataTable table, string dpDb, int index)
+        void BindGrid(DataTable table, string dpDb, int index)
         {
             dgv_goods.DataSource = table;
         }
@@ -96,7 +96,7 @@ namespace TianMaoTaoBao_WholePage
             try
             {
                  
-                aaa();
+                CreateTables();
 
                 int T1 = 0;
                 int T2 = 0;
@@ -148,7 +148,7 @@ namespace TianMaoTaoBao_WholePage
                             // Each shop's own stored cookie is sent. The detail and note requests
                             // for its orders reuse the same cookie.
                             string cookie = aa.Rows[i]["Cookie"].ToString();
-                            string resultData = HttpHelper.HttpPost88(url, postData, "", cookie, referer, "");
+                            string resultData = HttpHelper.HttpPost(url, postData, "", cookie, referer, "");
                             BaseTools.wait(1);
                             OrderList_Model RootObject = JsonConvert.DeserializeObject<OrderList_Model>(resultData);
 
@@ -232,7 +232,7 @@ namespace TianMaoTaoBao_WholePage
                                     string shouxinpostData = "{\"orderSn\":\""+ RootObject.result.pageItems[b].order_sn + "\",\"source\":\"MMS\"}";
                                     string shouxinreferer = "";
                                     string shouxincookie = cookie;
-                                    string shouxinresultData = HttpHelper.HttpPost89(shouxinurl, shouxinpostData, "", shouxincookie, shouxinreferer, "");
+                                    string shouxinresultData = HttpHelper.HttpPost(shouxinurl, shouxinpostData, "", shouxincookie, shouxinreferer, "");
                                     BaseTools.wait(1);
                                     OrderDealt_model RootObject_shouxin = JsonConvert.DeserializeObject<OrderDealt_model>(shouxinresultData);
 
@@ -266,7 +266,7 @@ namespace TianMaoTaoBao_WholePage
                                     string remarkpostData = "{\"orderSn\":\"" + RootObject.result.pageItems[b].order_sn + "\"}";
                                     string remarkreferer = "https://mms.pinduoduo.com/orders/list";
                                     string remarkcookie = cookie;
-                                    string remarkresultData = HttpHelper.HttpPost88(remarkurl, remarkpostData, "", remarkcookie, remarkreferer, "");
+                                    string remarkresultData = HttpHelper.HttpPost(remarkurl, remarkpostData, "", remarkcookie, remarkreferer, "");
                                    
                                     Remake_Model RootObject_remake = JsonConvert.DeserializeObject<Remake_Model>(remarkresultData);
                                     string bbccd = "";
@@ -406,7 +406,7 @@ namespace TianMaoTaoBao_WholePage
                         // size 50. Only that first page is read.
                         string postData = "{\"mallId\":" + ttimestamp + ",\"beginTime\":" + bgtime + ",\"endTime\":" + endtime + ",\"pageSize\":50,\"offset\":0,\"orderByClause\":\"recreated_at\",\"orderAsc\":0,\"speedRefundFlag\":false,\"disputeRefundFlag\":false}";
 
-                        string resultData = HttpHelper.HttpPost88(url, postData, "", cookie, "", "");
+                        string resultData = HttpHelper.HttpPost(url, postData, "", cookie, "", "");
 
                         after_model RootObject = JsonConvert.DeserializeObject<after_model>(resultData);
                         // A response without a result is skipped, and the loop goes on to the next
@@ -435,7 +435,7 @@ namespace TianMaoTaoBao_WholePage
 
 
 
-                                    int hange = Helper.Up_Order_Info2(modd);
+                                    int hange = Helper.Up_Order_AfterSale(modd);
                                 
 
 
@@ -847,7 +847,7 @@ namespace TianMaoTaoBao_WholePage
                 Totalnum(begin, end);
               
                 Helper.Write_txt(Directory.GetCurrentDirectory() + "\\ErrorRecordLog.txt", "111", 1);
-                bingUc(aa, Helper.GetValue("Dpshop_Db"), -1);
+                BindGrid(aa, Helper.GetValue("Dpshop_Db"), -1);
 
 
             }

@@ -40,7 +40,7 @@ namespace TianMaoTaoBao_WholePage.common
         /// <summary>
         /// 按订单号只更新售后状态、售后单号和预留5
         /// </summary>
-        public static int Up_Order_Info2(OrderModel model)
+        public static int Up_Order_AfterSale(OrderModel model)
         {
             string sql = "update Order_Info set AfterSaleState=@AfterSaleState,AfterSaleNumber=@AfterSaleNumber,Yuliu5=@Yuliu5 where OrderNo=@OrderNo";
             return SQLiteHelper.CUDData(sql, GetValue("Order_Db"), OrderParameters(model, typeof(OrderModel).GetProperties()));

@@ -10,7 +10,7 @@ namespace TianMaoTaoBao_WholePage.common
         /// <summary>
         /// POST JSON，带 Cookie 和 Referer，返回应答文本。设置了 Mms_Host 时，用它替换地址的协议和主机
         /// </summary>
-        public static string HttpPost88(string url, string postData, string contentType, string cookie, string referer, string userAgent)
+        public static string HttpPost(string url, string postData, string contentType, string cookie, string referer, string userAgent)
         {
             string host = Helper.GetValue("Mms_Host");
             if (!string.IsNullOrEmpty(host))
@@ -36,14 +36,6 @@ namespace TianMaoTaoBao_WholePage.common
             {
                 return reader.ReadToEnd();
             }
-        }
-
-        /// <summary>
-        /// 订单详情用的 POST，与 HttpPost88 相同
-        /// </summary>
-        public static string HttpPost89(string url, string postData, string contentType, string cookie, string referer, string userAgent)
-        {
-            return HttpPost88(url, postData, contentType, cookie, referer, userAgent);
         }
     }
 }
