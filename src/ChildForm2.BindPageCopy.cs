@@ -577,9 +577,9 @@ namespace TianMaoTaoBao_WholePage
         /// <param name="cookie">店铺Cookie</param>
         /// <param name="begin">时间戳</param>
         /// <param name="endtime">时间戳</param>
-        /// <param name="mailid">店铺ID</param>
+        /// <param name="mallId">店铺ID</param>
         /// <returns></returns>
-        private string GetASN(string order_sn, string cookie, int begin, int endtime, int mailid)
+        private string GetASN(string order_sn, string cookie, int begin, int endtime, int mallId)
         {
             string Aftersales_sn = "";
             try
@@ -587,7 +587,7 @@ namespace TianMaoTaoBao_WholePage
                 string Aftersales_url = "https://mms.pinduoduo.com/mercury/afterSales/list";
                 // Only the first 10 records are asked for, newest recreated_at first because
                 // orderAsc is 0.
-                string Aftersales_param = "{\"mallId\":" + mailid + ",\"beginTime\":" + begin + ",\"endTime\":" + endtime + ",\"pageSize\":10,\"offset\":0,\"orderByClause\":\"recreated_at\",\"orderAsc\":0,\"speedRefundFlag\":false,\"disputeRefundFlag\":false,\"statusList\":[\"1\",\"11\",\"14\"],\"orderSn\":\"" + order_sn + "\"}";
+                string Aftersales_param = "{\"mallId\":" + mallId + ",\"beginTime\":" + begin + ",\"endTime\":" + endtime + ",\"pageSize\":10,\"offset\":0,\"orderByClause\":\"recreated_at\",\"orderAsc\":0,\"speedRefundFlag\":false,\"disputeRefundFlag\":false,\"statusList\":[\"1\",\"11\",\"14\"],\"orderSn\":\"" + order_sn + "\"}";
                 string Aftersales_result = HttpHelper.HttpPost(Aftersales_url, Aftersales_param, "", cookie, "", "");
                 Reture_model rmodel = JsonConvert.DeserializeObject<Reture_model>(Aftersales_result);
                 if (rmodel.success)

@@ -98,23 +98,23 @@ namespace TianMaoTaoBao_WholePage
                  
                 CreateTables();
 
-                int T1 = 0;
-                int T2 = 0;
-                DataTable aa = new DataTable();
+                int begin = 0;
+                int end = 0;
+                DataTable shops;
                 // An empty name or "全部" means all shops; any other value limits the work to the
                 // one shop with that name.
                 if (DpName != "" && DpName !="全部")
                 {
-                    aa = SQLiteHelper.QueryData("select * from Dp_Info where ShopName= '" + SqlText(DpName) + "' ", Helper.GetValue("Dpshop_Db"));
+                    shops = SQLiteHelper.QueryData("select * from Dp_Info where ShopName= '" + SqlText(DpName) + "' ", Helper.GetValue("Dpshop_Db"));
                 }
                 else
                 {
-                    aa = SQLiteHelper.QueryData("select * from Dp_Info  ", Helper.GetValue("Dpshop_Db"));
+                    shops = SQLiteHelper.QueryData("select * from Dp_Info  ", Helper.GetValue("Dpshop_Db"));
                 }
-                if (aa.Rows.Count > 0)
+                if (shops.Rows.Count > 0)
                 {
                     int k = 0;
-                    for (int i =0; i < aa.Rows.Count; i++)
+                    for (int i =0; i < shops.Rows.Count; i++)
                     {
 
                         k++;
@@ -123,14 +123,10 @@ namespace TianMaoTaoBao_WholePage
                         // on the form's own thread.
                         this.Invoke(ShowTxT, new object[] { "正在加载第"+k+"个店铺数据" });
 
-                        string ttimestamp = aa.Rows[i]["ShopId"].ToString();
-                        DataTable bb = new DataTable();
-                        bb = SQLiteHelper.QueryData("select   ChengTuanTime  from Order_Info where Mallid='"+SqlText(ttimestamp) + "'" +"order by ChengTuanTime desc  ", Helper.GetValue("Order_Db"));
-
                         // The range is read from the two date pickers again for each shop. Every
                         // shop is queried with the same start and end.
-                        T1 = GetTimeStamp(Convert.ToDateTime(dateTimePicker1.Text));
-                        T2 = GetTimeStamp(Convert.ToDateTime(dateTimePicker2.Text));
+                        begin = GetTimeStamp(Convert.ToDateTime(dateTimePicker1.Text));
+                        end = GetTimeStamp(Convert.ToDateTime(dateTimePicker2.Text));
                         int p = 0;
 
 
@@ -143,11 +139,11 @@ namespace TianMaoTaoBao_WholePage
                             string url = "https://mms.pinduoduo.com/mars/shop/recentOrderList";
 
 
-                            string postData = "{\"orderType\":" + orderType + ",\"afterSaleType\":" + afterSaleType + ",\"remarkStatus\":-1,\"groupStartTime\":" + T1 + ",\"groupEndTime\":" + T2 + ",\"pageNumber\":" + p + ",\"pageSize\":50,\"source\":\"MMS\",\"crawlerInfo\":\"0anAfxndgyGoY9dWnFSQ75KYeXHSO2tquu-n3-AwsSOjFKSfuJUkpEUuOlUju_jlEC8RLEIi9lgNjDCXpXXpoX9LwcldDQTTzRKSGv2wNOkTwq2fvS-sjFuFRGknQnmB-zjZ5AsB-nwbBewaDx_KHVU0_K4K0SmO6dJiSPqFQspV8MdPp3VhiHqNr1-5GUcKDwhjq3Yd2SV0A9mbTtISYROaQe4LK6TJzJdfeDhADDFHe5bPwxZNdGDtjK4w_jYzxXJCpz1ApJc-UxPYt_BVpc2kFVHfeLXXpQHBaor2rqOJOcxs0qCYznz-bwJ2-BJrRCo6qRyHXZz6nRqaDGSJIcYtMfcX-fE2MsP8L4fCjuVgFDeMoy3k4rLIj7rh1GpTK_0ksdlu-GiFUxFBX-e663ipnGVwqlkNOvDA-VpRyhN9xeuk1o\"}";
+                            string postData = "{\"orderType\":" + orderType + ",\"afterSaleType\":" + afterSaleType + ",\"remarkStatus\":-1,\"groupStartTime\":" + begin + ",\"groupEndTime\":" + end + ",\"pageNumber\":" + p + ",\"pageSize\":50,\"source\":\"MMS\",\"crawlerInfo\":\"0anAfxndgyGoY9dWnFSQ75KYeXHSO2tquu-n3-AwsSOjFKSfuJUkpEUuOlUju_jlEC8RLEIi9lgNjDCXpXXpoX9LwcldDQTTzRKSGv2wNOkTwq2fvS-sjFuFRGknQnmB-zjZ5AsB-nwbBewaDx_KHVU0_K4K0SmO6dJiSPqFQspV8MdPp3VhiHqNr1-5GUcKDwhjq3Yd2SV0A9mbTtISYROaQe4LK6TJzJdfeDhADDFHe5bPwxZNdGDtjK4w_jYzxXJCpz1ApJc-UxPYt_BVpc2kFVHfeLXXpQHBaor2rqOJOcxs0qCYznz-bwJ2-BJrRCo6qRyHXZz6nRqaDGSJIcYtMfcX-fE2MsP8L4fCjuVgFDeMoy3k4rLIj7rh1GpTK_0ksdlu-GiFUxFBX-e663ipnGVwqlkNOvDA-VpRyhN9xeuk1o\"}";
                             string referer = "https://mms.pinduoduo.com/orders/list";
                             // Each shop's own stored cookie is sent. The detail and note requests
                             // for its orders reuse the same cookie.
-                            string cookie = aa.Rows[i]["Cookie"].ToString();
+                            string cookie = shops.Rows[i]["Cookie"].ToString();
                             string resultData = HttpHelper.HttpPost(url, postData, "", cookie, referer, "");
                             BaseTools.wait(1);
                             OrderList_Model RootObject = JsonConvert.DeserializeObject<OrderList_Model>(resultData);
@@ -182,7 +178,7 @@ namespace TianMaoTaoBao_WholePage
 
                                     modd.GoodsName = RootObject.result.pageItems[b].goods_name;
 
-                                    modd.ShopName = aa.Rows[i]["ShopName"].ToString();
+                                    modd.ShopName = shops.Rows[i]["ShopName"].ToString();
                                     modd.Mallid = RootObject.result.pageItems[b].mall_id.ToString();
                                     modd.Spec1 = RootObject.result.pageItems[b].spec;
                                     modd.Number = RootObject.result.pageItems[b].goods_number.ToString();
@@ -231,8 +227,7 @@ namespace TianMaoTaoBao_WholePage
                                     // orders makes 50 extra detail calls and 50 note calls.
                                     string shouxinpostData = "{\"orderSn\":\""+ RootObject.result.pageItems[b].order_sn + "\",\"source\":\"MMS\"}";
                                     string shouxinreferer = "";
-                                    string shouxincookie = cookie;
-                                    string shouxinresultData = HttpHelper.HttpPost(shouxinurl, shouxinpostData, "", shouxincookie, shouxinreferer, "");
+                                    string shouxinresultData = HttpHelper.HttpPost(shouxinurl, shouxinpostData, "", cookie, shouxinreferer, "");
                                     BaseTools.wait(1);
                                     OrderDealt_model RootObject_shouxin = JsonConvert.DeserializeObject<OrderDealt_model>(shouxinresultData);
 
@@ -265,11 +260,10 @@ namespace TianMaoTaoBao_WholePage
 
                                     string remarkpostData = "{\"orderSn\":\"" + RootObject.result.pageItems[b].order_sn + "\"}";
                                     string remarkreferer = "https://mms.pinduoduo.com/orders/list";
-                                    string remarkcookie = cookie;
-                                    string remarkresultData = HttpHelper.HttpPost(remarkurl, remarkpostData, "", remarkcookie, remarkreferer, "");
+                                    string remarkresultData = HttpHelper.HttpPost(remarkurl, remarkpostData, "", cookie, remarkreferer, "");
                                    
                                     Remake_Model RootObject_remake = JsonConvert.DeserializeObject<Remake_Model>(remarkresultData);
-                                    string bbccd = "";
+                                    string remark = "";
                                     if (RootObject_remake.result != null && RootObject_remake.result.Length != 0)
                                     {
 
@@ -280,15 +274,15 @@ namespace TianMaoTaoBao_WholePage
                                             if (RootObject_remake.result[rr].note != "--")
                                             {
 
-                                                bbccd = bbccd + RootObject_remake.result[rr].note + ";";
+                                                remark = remark + RootObject_remake.result[rr].note + ";";
                                             }
                                         }
 
                                         // This drops the last ";" only when a note was kept. With
                                         // no usable notes the remark stays empty, which the
                                         // no-remark filter depends on.
-                                        if(bbccd != "")
-                                        bbccd = bbccd.Remove(bbccd.LastIndexOf(";"), 1);
+                                        if(remark != "")
+                                        remark = remark.Remove(remark.LastIndexOf(";"), 1);
 
                                        
 
@@ -297,7 +291,7 @@ namespace TianMaoTaoBao_WholePage
 
                                     // An empty PddRemake is what the query for orders without
                                     // remarks matches (PddRemake = '').
-                                    modd.PddRemake = bbccd;
+                                    modd.PddRemake = remark;
 
 
 
@@ -319,22 +313,19 @@ namespace TianMaoTaoBao_WholePage
 
 
 
-                                    DataTable xx = new DataTable();
-
-                                    xx = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(RootObject.result.pageItems[b].order_sn) + "' ", Helper.GetValue("Order_Db"));
+                                    DataTable existing = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(RootObject.result.pageItems[b].order_sn) + "' ", Helper.GetValue("Order_Db"));
 
                                     // Orders are keyed by OrderNo. An unknown number is inserted,
                                     // and a known one is updated with the fresh data, so fetching
                                     // again does not add duplicate rows.
-                                    if (xx.Rows.Count == 0)
+                                    if (existing.Rows.Count == 0)
                                     {
 
-                                        int hang = Helper.Ins_Order_Info(modd);
+                                        Helper.Ins_Order_Info(modd);
 
                                     }
                                     else {
-                                        int hang;
-                                            hang = Helper.Up_Order_Info(modd);
+                                        Helper.Up_Order_Info(modd);
 
                                     }
 
@@ -376,24 +367,22 @@ namespace TianMaoTaoBao_WholePage
         {
             try
             {
-                DataTable aa = new DataTable();
+                DataTable shops;
                 if (DpName != "" && DpName != "全部")
                 {
-                    aa = SQLiteHelper.QueryData("select * from Dp_Info where ShopName= '" + SqlText(DpName) + "' ", Helper.GetValue("Dpshop_Db"));
+                    shops = SQLiteHelper.QueryData("select * from Dp_Info where ShopName= '" + SqlText(DpName) + "' ", Helper.GetValue("Dpshop_Db"));
                 }
                 else
                 {
-                    aa = SQLiteHelper.QueryData("select * from Dp_Info  ", Helper.GetValue("Dpshop_Db"));
+                    shops = SQLiteHelper.QueryData("select * from Dp_Info  ", Helper.GetValue("Dpshop_Db"));
                 }
-                if (aa.Rows.Count > 0)
+                if (shops.Rows.Count > 0)
                 {
-                    for (int i = 0; i < aa.Rows.Count; i++)
+                    for (int i = 0; i < shops.Rows.Count; i++)
                     {
 
-                        string ttimestamp = aa.Rows[i]["ShopId"].ToString();
-                        string cookie = aa.Rows[i]["Cookie"].ToString();
-                        DataTable bb = new DataTable();
-                        bb = SQLiteHelper.QueryData("select   ChengTuanTime  from Order_Info where Mallid='" + SqlText(ttimestamp) + "'" + "order by ChengTuanTime desc  ", Helper.GetValue("Order_Db"));
+                        string shopId = shops.Rows[i]["ShopId"].ToString();
+                        string cookie = shops.Rows[i]["Cookie"].ToString();
 
                         bgtime = GetTimeStamp(Convert.ToDateTime(dateTimePicker1.Text));
                         endtime = GetTimeStamp(Convert.ToDateTime(dateTimePicker2.Text ));
@@ -404,7 +393,7 @@ namespace TianMaoTaoBao_WholePage
 
                         // The after-sale list is requested once per shop with offset 0 and page
                         // size 50. Only that first page is read.
-                        string postData = "{\"mallId\":" + ttimestamp + ",\"beginTime\":" + bgtime + ",\"endTime\":" + endtime + ",\"pageSize\":50,\"offset\":0,\"orderByClause\":\"recreated_at\",\"orderAsc\":0,\"speedRefundFlag\":false,\"disputeRefundFlag\":false}";
+                        string postData = "{\"mallId\":" + shopId + ",\"beginTime\":" + bgtime + ",\"endTime\":" + endtime + ",\"pageSize\":50,\"offset\":0,\"orderByClause\":\"recreated_at\",\"orderAsc\":0,\"speedRefundFlag\":false,\"disputeRefundFlag\":false}";
 
                         string resultData = HttpHelper.HttpPost(url, postData, "", cookie, "", "");
 
@@ -435,7 +424,7 @@ namespace TianMaoTaoBao_WholePage
 
 
 
-                                    int hange = Helper.Up_Order_AfterSale(modd);
+                                    Helper.Up_Order_AfterSale(modd);
                                 
 
 
