@@ -478,9 +478,9 @@ namespace TianMaoTaoBao_WholePage
         /// Doubles single quotes so a value can sit inside a quoted SQLite literal: O'Neil becomes
         /// O''Neil. Null becomes "".
         /// </summary>
-        private static string EscapeSql(string value)
+        private static string EscapeSql(object value)
         {
-            return value == null ? "" : value.Replace("'", "''");
+            return value == null ? "" : value.ToString().Replace("'", "''");
         }
 
         /// <summary>

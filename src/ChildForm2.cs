@@ -81,13 +81,6 @@ namespace TianMaoTaoBao_WholePage
             dgv_goods.DataSource = table;
         }
 
-        static string SqlText(object value)
-        {
-            // Doubles every single quote so the value can sit inside a single-quoted SQL literal;
-            // for example O'Neil becomes O''Neil. A null value gives an empty string, never null.
-            return value == null ? "" : value.ToString().Replace("'", "''");
-        }
-
         /// <summary>
         /// 查询订单信息
         /// </summary>
@@ -105,7 +98,7 @@ namespace TianMaoTaoBao_WholePage
                 // one shop with that name.
                 if (DpName != "" && DpName !="全部")
                 {
-                    shops = SQLiteHelper.QueryData("select * from Dp_Info where ShopName= '" + SqlText(DpName) + "' ", Helper.GetValue("Dpshop_Db"));
+                    shops = SQLiteHelper.QueryData("select * from Dp_Info where ShopName= '" + EscapeSql(DpName) + "' ", Helper.GetValue("Dpshop_Db"));
                 }
                 else
                 {
@@ -313,7 +306,7 @@ namespace TianMaoTaoBao_WholePage
 
 
 
-                                    DataTable existing = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + SqlText(RootObject.result.pageItems[b].order_sn) + "' ", Helper.GetValue("Order_Db"));
+                                    DataTable existing = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + EscapeSql(RootObject.result.pageItems[b].order_sn) + "' ", Helper.GetValue("Order_Db"));
 
                                     // Orders are keyed by OrderNo. An unknown number is inserted,
                                     // and a known one is updated with the fresh data, so fetching
@@ -370,7 +363,7 @@ namespace TianMaoTaoBao_WholePage
                 DataTable shops;
                 if (DpName != "" && DpName != "全部")
                 {
-                    shops = SQLiteHelper.QueryData("select * from Dp_Info where ShopName= '" + SqlText(DpName) + "' ", Helper.GetValue("Dpshop_Db"));
+                    shops = SQLiteHelper.QueryData("select * from Dp_Info where ShopName= '" + EscapeSql(DpName) + "' ", Helper.GetValue("Dpshop_Db"));
                 }
                 else
                 {
@@ -464,7 +457,7 @@ namespace TianMaoTaoBao_WholePage
             {
                 DataTable aa = new DataTable();
                 String bb = "";
-                string shopName = SqlText(DpName);
+                string shopName = EscapeSql(DpName);
 
                 if (radioButton4.Checked)
                 {
@@ -502,7 +495,7 @@ namespace TianMaoTaoBao_WholePage
                         // hour is left.
                         if (ts.Days < 0)
                         {
-                            bb = bb + "'" + SqlText(aa.Rows[i]["OrderNo"]) + "',";
+                            bb = bb + "'" + EscapeSql(aa.Rows[i]["OrderNo"]) + "',";
                         }
                         else
                         {
@@ -510,7 +503,7 @@ namespace TianMaoTaoBao_WholePage
                             // hours, so the day part must be 0 too: 2 days 0h 10m left is not overdue.
                             if (!(ts.Hours > 0) && ts.Days == 0)
                             {
-                                bb = bb + "'" + SqlText(aa.Rows[i]["OrderNo"]) + "',";
+                                bb = bb + "'" + EscapeSql(aa.Rows[i]["OrderNo"]) + "',";
                             }
 
                         }
@@ -586,7 +579,7 @@ namespace TianMaoTaoBao_WholePage
                         // overdue (Hours is 0). 3h10m left does not qualify.
                         if (ts.Hours < Timeout && ts.Hours > -1 &&  ts.Days==0)
                         {
-                            bb = bb + "'" + SqlText(aa.Rows[i]["OrderNo"]) + "',";
+                            bb = bb + "'" + EscapeSql(aa.Rows[i]["OrderNo"]) + "',";
                         }
 
 
