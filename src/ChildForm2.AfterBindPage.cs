@@ -471,7 +471,7 @@ namespace TianMaoTaoBao_WholePage
             {
                 Helper.Write_txt(Directory.GetCurrentDirectory() + "\\ErrorRecordLog.txt", ex.Message + "\r\n---------------------------------\r\n" + ex.StackTrace + "\r\n---------------------------------\r\n", 1);
 
-            };
+            }
         }
 
         /// <summary>

@@ -176,14 +176,14 @@ namespace TianMaoTaoBao_WholePage
                                     modd.Spec1 = RootObject.result.pageItems[b].spec;
                                     modd.Number = RootObject.result.pageItems[b].goods_number.ToString();
 
-                                 decimal  pd= Convert.ToDecimal(RootObject.result.pageItems[b].goods_price);
-                                    int gs = RootObject.result.pageItems[b].goods_number;
+                                    decimal price = Convert.ToDecimal(RootObject.result.pageItems[b].goods_price);
+                                    int number = RootObject.result.pageItems[b].goods_number;
 
                                     // goods_price is divided by 100 and multiplied by the
                                     // quantity, so the stored Price is the line total, not the
                                     // unit price. For example, 1990 with a quantity of 3 gives
                                     // 59.70.
-                                    modd.Price = (  pd / (decimal)100 *gs ).ToString();
+                                    modd.Price = (price / 100 * number).ToString();
 
 
                                     modd.Thumb_url = RootObject.result.pageItems[b].thumb_url;
