@@ -455,8 +455,8 @@ namespace TianMaoTaoBao_WholePage
 
             try
             {
-                DataTable aa = new DataTable();
-                String bb = "";
+                DataTable orders;
+                string orderNos = "";
                 string shopName = EscapeSql(DpName);
 
                 if (radioButton4.Checked)
@@ -467,12 +467,12 @@ namespace TianMaoTaoBao_WholePage
                         // Picks orders whose GoodsID occurs more than once among orders in state
                         // '2'. The count runs over all shops and all times; only the outer rows
                         // are limited by shop and range.
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where GoodsID in (select GoodsID from Order_Info where OrderState='2'  group by GoodsID having count(GoodsID) > 1) and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where GoodsID in (select GoodsID from Order_Info where OrderState='2'  group by GoodsID having count(GoodsID) > 1) and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where GoodsID in (select GoodsID from Order_Info where OrderState='2'  group by GoodsID having count(GoodsID) > 1) and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where GoodsID in (select GoodsID from Order_Info where OrderState='2'  group by GoodsID having count(GoodsID) > 1) and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                     }
 
 
@@ -482,10 +482,10 @@ namespace TianMaoTaoBao_WholePage
                 {
                     // Candidates for the overdue check are only orders in state '2'. The shop
                     // filter is applied later in the second query.
-                    aa = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='2' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
-                    for (int i = 0; i < aa.Rows.Count; i++)
+                    orders = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='2' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                    for (int i = 0; i < orders.Rows.Count; i++)
                     {
-                        double b = Convert.ToDouble(aa.Rows[i]["FaHuoTime"]);
+                        double b = Convert.ToDouble(orders.Rows[i]["FaHuoTime"]);
 
                         DateTime aDateTime = Convert.ToDateTime(ShiJianChuoZhuanHuan(b));
 
@@ -495,7 +495,7 @@ namespace TianMaoTaoBao_WholePage
                         // hour is left.
                         if (ts.Days < 0)
                         {
-                            bb = bb + "'" + EscapeSql(aa.Rows[i]["OrderNo"]) + "',";
+                            orderNos = orderNos + "'" + EscapeSql(orders.Rows[i]["OrderNo"]) + "',";
                         }
                         else
                         {
@@ -503,7 +503,7 @@ namespace TianMaoTaoBao_WholePage
                             // hours, so the day part must be 0 too: 2 days 0h 10m left is not overdue.
                             if (!(ts.Hours > 0) && ts.Days == 0)
                             {
-                                bb = bb + "'" + EscapeSql(aa.Rows[i]["OrderNo"]) + "',";
+                                orderNos = orderNos + "'" + EscapeSql(orders.Rows[i]["OrderNo"]) + "',";
                             }
 
                         }
@@ -511,20 +511,20 @@ namespace TianMaoTaoBao_WholePage
 
                     // Removes the comma after the last quoted order number, so the list can be
                     // used inside IN (...).
-                    if (bb != "")
+                    if (orderNos != "")
                     {
 
-                        bb = bb.Remove(bb.LastIndexOf(","), 1);
+                        orderNos = orderNos.Remove(orderNos.LastIndexOf(","), 1);
 
 
                         if (DpName != "" && DpName != "全部")
                         {
-                            aa = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + bb + ") and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                            orders = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + orderNos + ") and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                         }
                         else
                         {
-                            aa = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + bb + ") and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                            orders = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + orderNos + ") and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                         }
 
 
@@ -534,12 +534,12 @@ namespace TianMaoTaoBao_WholePage
 
                         if (DpName != "" && DpName != "全部")
                         {
-                            aa = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + bb + ") and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                            orders = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + orderNos + ") and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                         }
                         else
                         {
-                            aa = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + bb + ") and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                            orders = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + orderNos + ") and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                         }
 
 
@@ -549,12 +549,12 @@ namespace TianMaoTaoBao_WholePage
                 }
                 else if (radioButton2.Checked)
                 {
-                    aa = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='2' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
-                    for (int i = 0; i < aa.Rows.Count; i++)
+                    orders = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='2' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                    for (int i = 0; i < orders.Rows.Count; i++)
                     {
                         // FaHuoTime is read back as a number and turned into a local date. It is
                         // then compared with the current time.
-                        double b = Convert.ToDouble(aa.Rows[i]["FaHuoTime"]);
+                        double b = Convert.ToDouble(orders.Rows[i]["FaHuoTime"]);
 
                         DateTime aDateTime = Convert.ToDateTime(ShiJianChuoZhuanHuan(b));
 
@@ -579,27 +579,27 @@ namespace TianMaoTaoBao_WholePage
                         // overdue (Hours is 0). 3h10m left does not qualify.
                         if (ts.Hours < Timeout && ts.Hours > -1 &&  ts.Days==0)
                         {
-                            bb = bb + "'" + EscapeSql(aa.Rows[i]["OrderNo"]) + "',";
+                            orderNos = orderNos + "'" + EscapeSql(orders.Rows[i]["OrderNo"]) + "',";
                         }
 
 
 
                     }
 
-                    if (bb != "")
+                    if (orderNos != "")
                     {
 
-                        bb = bb.Remove(bb.LastIndexOf(","), 1);
+                        orderNos = orderNos.Remove(orderNos.LastIndexOf(","), 1);
 
 
                         if (DpName != "" && DpName != "全部")
                         {
-                            aa = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + bb + ") and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                            orders = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + orderNos + ") and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                         }
                         else
                         {
-                            aa = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + bb + ") and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                            orders = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + orderNos + ") and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                         }
 
 
@@ -609,12 +609,12 @@ namespace TianMaoTaoBao_WholePage
 
                         if (DpName != "" && DpName != "全部")
                         {
-                            aa = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + bb + ") and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                            orders = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + orderNos + ") and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                         }
                         else
                         {
-                            aa = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + bb + ") and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                            orders = SQLiteHelper.QueryData("select * from Order_Info where OrderNo in (" + orderNos + ") and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                         }
 
 
@@ -627,13 +627,13 @@ namespace TianMaoTaoBao_WholePage
                     if (DpName != "" && DpName != "全部")
                     {
                         // Selects orders of the given state that have no platform remark.
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='" + orderType + "' and PddRemake ='' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='" + orderType + "' and PddRemake ='' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
 
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='" + orderType + "' and PddRemake ='' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='" + orderType + "' and PddRemake ='' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                     }
 
                 }
@@ -641,12 +641,12 @@ namespace TianMaoTaoBao_WholePage
                 {
                     if (DpName != "" && DpName != "全部")
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='" + orderType + "' and PddRemake !='' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='" + orderType + "' and PddRemake !='' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='" + orderType + "' and PddRemake !='' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='" + orderType + "' and PddRemake !='' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                     }
                 }
                 else if (orderType == 0)
@@ -655,12 +655,12 @@ namespace TianMaoTaoBao_WholePage
                     {
                         // orderType 0 means every state, limited only by the shop and the time
                         // range.
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where 1=1 and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where 1=1 and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                     }
                 }
 
@@ -669,12 +669,12 @@ namespace TianMaoTaoBao_WholePage
                     if (DpName != "" && DpName != "全部")
                     {
                         // orderType 6 is narrowed to orders whose AfterSaleState is '5'.
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='6' and AfterSaleState='5' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='6' and AfterSaleState='5' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='6' and AfterSaleState='5' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where OrderState ='6' and AfterSaleState='5' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
 
                     }
@@ -684,12 +684,12 @@ namespace TianMaoTaoBao_WholePage
                 {
                     if (DpName != "" && DpName != "全部")
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState='1' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState='1' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState='1' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState='1' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
 
                     }
@@ -698,12 +698,12 @@ namespace TianMaoTaoBao_WholePage
                 {
                     if (DpName != "" && DpName != "全部")
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState='11' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState='11' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState='11' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState='11' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
 
                     }
@@ -713,12 +713,12 @@ namespace TianMaoTaoBao_WholePage
                 {
                     if (DpName != "" && DpName != "全部")
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState in ('2','3') and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState in ('2','3') and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState in ('2','3') and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState in ('2','3') and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
 
                     }
@@ -727,12 +727,12 @@ namespace TianMaoTaoBao_WholePage
                 {
                     if (DpName != "" && DpName != "全部")
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState ='10' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState ='10' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState ='10' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState ='10' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
 
                     }
@@ -743,12 +743,12 @@ namespace TianMaoTaoBao_WholePage
                     {
                         // Any order with an after-sale status other than '0' counts as in
                         // after-sale, except those in order state '7'.
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState !='0' and OrderState !='7'  and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState !='0' and OrderState !='7'  and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState !='0' and OrderState !='7'  and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info where AfterSaleState !='0' and OrderState !='7'  and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
 
                     }
@@ -757,12 +757,12 @@ namespace TianMaoTaoBao_WholePage
                 {
                     if (DpName != "" && DpName != "全部")
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where OrderState ='" + orderType + "'   and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where OrderState ='" + orderType + "'   and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where OrderState ='" + orderType + "' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where OrderState ='" + orderType + "' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                     }
                 }
                 else if (orderType == 24)
@@ -771,13 +771,13 @@ namespace TianMaoTaoBao_WholePage
                     {
 
                         // orderType 24 filters on PurchasingState '2' instead of the order state.
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where  PurchasingState='2'  and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where  PurchasingState='2'  and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
 
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where PurchasingState='2' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where PurchasingState='2' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                 }
@@ -785,25 +785,25 @@ namespace TianMaoTaoBao_WholePage
                 {
                     if (DpName != "" && DpName != "全部")
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where  OrderState ='" + orderType + "' and AfterSaleState='0'  and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where  OrderState ='" + orderType + "' and AfterSaleState='0'  and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where OrderState ='" + orderType + "' and AfterSaleState='0' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where OrderState ='" + orderType + "' and AfterSaleState='0' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                     }
                 }
                 else if (orderType == 11)
                 {
                     if (DpName != "" && DpName != "全部")
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where  PurchasingState='0' and OrderState ='2' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where  PurchasingState='0' and OrderState ='2' and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
 
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where PurchasingState='0' and OrderState ='2'  and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where PurchasingState='0' and OrderState ='2'  and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                     }
                 }
 
@@ -813,12 +813,12 @@ namespace TianMaoTaoBao_WholePage
                     {
                         // Any other orderType matches that order state with no after-sale; orders
                         // that are in after-sale are excluded.
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where OrderState ='" + orderType + "' and AfterSaleState='0'  and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where OrderState ='" + orderType + "' and AfterSaleState='0'  and ShopName='" + shopName + "'" + " and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
 
                     }
                     else
                     {
-                        aa = SQLiteHelper.QueryData("select * from Order_Info  where OrderState ='" + orderType + "' and AfterSaleState='0' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
+                        orders = SQLiteHelper.QueryData("select * from Order_Info  where OrderState ='" + orderType + "' and AfterSaleState='0' and ChengTuanTime >= " + begin + " and ChengTuanTime<= " + end + " ", Helper.GetValue("Order_Db"));
                     }
                 }
 
@@ -829,7 +829,7 @@ namespace TianMaoTaoBao_WholePage
                 Totalnum(begin, end);
               
                 Helper.Write_txt(Directory.GetCurrentDirectory() + "\\ErrorRecordLog.txt", "111", 1);
-                BindGrid(aa, Helper.GetValue("Dpshop_Db"), -1);
+                BindGrid(orders, Helper.GetValue("Dpshop_Db"), -1);
 
 
             }
