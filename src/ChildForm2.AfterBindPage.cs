@@ -256,14 +256,13 @@ namespace TianMaoTaoBao_WholePage
                                         model.OrderState = "4";
                                     }
 
-                                    DataTable dt2 = new DataTable();
-                                    dt2 = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + EscapeSql(detail.result.order_sn) + "' ", Helper.GetValue("Order_Db"));
+                                    DataTable stored = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + EscapeSql(detail.result.order_sn) + "' ", Helper.GetValue("Order_Db"));
                                     // PurchasingState is "1" only when the stored row already has
                                     // both BuyOrderNo and PurchasingAccount. Otherwise it is "0",
                                     // and it stays "" for a new order.
-                                    if (dt2.Rows.Count > 0)
+                                    if (stored.Rows.Count > 0)
                                     {
-                                        if (dt2.Rows[0]["BuyOrderNo"].ToString() != "" && dt2.Rows[0]["PurchasingAccount"].ToString() != "")
+                                        if (stored.Rows[0]["BuyOrderNo"].ToString() != "" && stored.Rows[0]["PurchasingAccount"].ToString() != "")
                                         {
                                             model.PurchasingState = "1";
                                         }
@@ -278,11 +277,10 @@ namespace TianMaoTaoBao_WholePage
                                     // stores out_sku_sn unchanged.
                                     model.GoodsNo = Replaceskuid(detail.result.out_sku_sn);
 
-                                    DataTable dt15 = new DataTable();
-                                    dt15 = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + EscapeSql(detail.result.order_sn) + "' ", Helper.GetValue("Order_Db"));
+                                    DataTable existing = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + EscapeSql(detail.result.order_sn) + "' ", Helper.GetValue("Order_Db"));
                                     // Insert-or-update is keyed on OrderNo. The lookup runs after
                                     // all remote calls, so it reflects the database as it is now.
-                                    if (dt15.Rows.Count == 0)
+                                    if (existing.Rows.Count == 0)
                                     {
                                         Helper.Ins_Order_Info(model);
                                     }
@@ -389,11 +387,10 @@ namespace TianMaoTaoBao_WholePage
                                             model.OrderState = "4";
                                         }
 
-                                        DataTable dt2 = new DataTable();
-                                        dt2 = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + EscapeSql(detail.result.order_sn) + "' ", Helper.GetValue("Order_Db"));
-                                        if (dt2.Rows.Count > 0)
+                                        DataTable stored = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + EscapeSql(detail.result.order_sn) + "' ", Helper.GetValue("Order_Db"));
+                                        if (stored.Rows.Count > 0)
                                         {
-                                            if (dt2.Rows[0]["BuyOrderNo"].ToString() != "" && dt2.Rows[0]["PurchasingAccount"].ToString() != "")
+                                            if (stored.Rows[0]["BuyOrderNo"].ToString() != "" && stored.Rows[0]["PurchasingAccount"].ToString() != "")
                                             {
                                                 model.PurchasingState = "1";
                                             }
@@ -405,9 +402,8 @@ namespace TianMaoTaoBao_WholePage
 
                                         model.GoodsNo = detail.result.out_sku_sn;
 
-                                        DataTable dt15 = new DataTable();
-                                        dt15 = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + EscapeSql(detail.result.order_sn) + "' ", Helper.GetValue("Order_Db"));
-                                        if (dt15.Rows.Count == 0)
+                                        DataTable existing = SQLiteHelper.QueryData("select * from Order_Info where OrderNo = '" + EscapeSql(detail.result.order_sn) + "' ", Helper.GetValue("Order_Db"));
+                                        if (existing.Rows.Count == 0)
                                         {
                                             Helper.Ins_Order_Info(model);
                                         }
